@@ -55,19 +55,10 @@ public class GameTests {
 		List<(Rect rect, int value)> tiles = Tiles();
 		int start = Shown(), target = Target();
 		for (int set = 1; set < 1 << tiles.Count; set++) {
-			int value = start;
-			for (int i = 0; i < tiles.Count; i++) {
-				if ((set >> i & 1) == 1) {
-					value = Apply(operation, value, tiles[i].value);
-				}
-			}
-			if (value == target) {
-				for (int i = 0; i < tiles.Count; i++) {
-					if ((set >> i & 1) == 1) {
-						Tap(tiles[i].rect);
-					}
-				}
-				return tiles.Where((tile, i) => (set >> i & 1) == 0).ToList();
+			List<(Rect rect, int value)> chosen = tiles.Where((tile, i) => (set >> i & 1) == 1).ToList();
+			if (chosen.Aggregate(start, (value, tile) => Apply(operation, value, tile.value)) == target) {
+				chosen.ForEach(tile => Tap(tile.rect));
+				return tiles.Except(chosen).ToList();
 			}
 		}
 		throw new InvalidOperationException("no set of tiles reaches " + target);
