@@ -33,7 +33,7 @@ public class logicscript : MonoBehaviour {
 	public Texture resetIcon;
 	public GUIStyle resetStyle;
 
-	private int goalScore;
+	private long goalScore;
 	private Vector3 goalPos;
 
 	private int[] spotTiles;
@@ -51,7 +51,7 @@ public class logicscript : MonoBehaviour {
 	int gameState = 0;
 	int difficultyState = 1;
 	int numErrorTiles = 1;
-	int _divScore = 1;
+	long _divScore = 1;
 
 
 	// Pairs data
@@ -62,7 +62,7 @@ public class logicscript : MonoBehaviour {
 	float[] xPair2, yPair2;
 	// Pair 3.
 	float[] xPair3, yPair3;
-	int originalCurrScore = 0;
+	long originalCurrScore = 0;
 	int pairNum;
 
 	int gameLevelNum;
@@ -268,7 +268,7 @@ public class logicscript : MonoBehaviour {
 
 	}
 
-	int currScore = 0;
+	long currScore = 0;
 	/// <summary>
 	/// Sets the starting value of the running result. Add and multiply start at 0, and subtraction
 	/// starts at a random value. It runs before gameLevelNum is incremented, so ranges are picked
@@ -823,7 +823,7 @@ public class logicscript : MonoBehaviour {
 		scoreBGW = -Screen.width* 2.0f;
 
 		gameOverStatus = false;
-		gameOverDelayTimer = 0;
+		gameOverTimer = 0;
 
 		levelOverStatus = false;
 		levelOverDelayTimer=0;
@@ -1196,9 +1196,9 @@ public class logicscript : MonoBehaviour {
 					}
 
 				} else {
-					// A fixed amount per frame, set on the selection page. For example, on Easy at
-					// 60 fps it is about 0.05/60, so the full meter lasts about 20 seconds.
-					fillMeterVal -= gametimerSpeed;
+					// The rate set on the selection page, scaled by this frame's time. For example,
+					// on Easy the full meter lasts 20 seconds at any frame rate.
+					fillMeterVal -= gametimerSpeed * Time.deltaTime;
 				}
 			}
 
@@ -1265,7 +1265,7 @@ public class logicscript : MonoBehaviour {
 		// Input.mousePosition measures y from the bottom, while GUI rects measure from the top, so
 		// these hit boxes are flipped. This box covers 65–75% from the top, roughly where the
 		// timer icon is drawn.
-		if (Input.mousePosition.x >= Screen.width * 0.45f && Input.mousePosition.x <= Screen.width * 0.55f && Input.mousePosition.y >= Screen.height * 0.25f && Input.mousePosition.y <= Screen.height * 0.35f) {
+		if (showHelpPopupStatus == false && Input.mousePosition.x >= Screen.width * 0.45f && Input.mousePosition.x <= Screen.width * 0.55f && Input.mousePosition.y >= Screen.height * 0.25f && Input.mousePosition.y <= Screen.height * 0.35f) {
 			if (Input.GetMouseButtonUp (0)) {
 				Debug.Log ("timer!");
 				if (gameTimerStatus == false) {
@@ -1280,7 +1280,7 @@ public class logicscript : MonoBehaviour {
 
 		// The difficulty boxes at 35–45% from the bottom correspond to 55–65% from the top, where
 		// drawDifficultySelectionButtons draws them.
-		if (Input.mousePosition.x >= Screen.width * 0.1f && Input.mousePosition.x <= Screen.width * 0.35f && Input.mousePosition.y >= Screen.height * 0.35f && Input.mousePosition.y <= Screen.height * 0.45f) {
+		if (showHelpPopupStatus == false && Input.mousePosition.x >= Screen.width * 0.1f && Input.mousePosition.x <= Screen.width * 0.35f && Input.mousePosition.y >= Screen.height * 0.35f && Input.mousePosition.y <= Screen.height * 0.45f) {
 			if (Input.GetMouseButtonUp (0)) {
 				buttonClickSound.Play ();
 				buttonDiffIndex = 1;
@@ -1288,7 +1288,7 @@ public class logicscript : MonoBehaviour {
             }
 		}
 
-		if (Input.mousePosition.x >= Screen.width * 0.4f && Input.mousePosition.x <= Screen.width * 0.55f && Input.mousePosition.y >= Screen.height * 0.35f && Input.mousePosition.y <= Screen.height * 0.45f) {
+		if (showHelpPopupStatus == false && Input.mousePosition.x >= Screen.width * 0.4f && Input.mousePosition.x <= Screen.width * 0.6f && Input.mousePosition.y >= Screen.height * 0.35f && Input.mousePosition.y <= Screen.height * 0.45f) {
 			if (Input.GetMouseButtonUp (0)) {
 				buttonClickSound.Play ();
 				buttonDiffIndex = 2;
@@ -1296,7 +1296,7 @@ public class logicscript : MonoBehaviour {
 			}
 		}
 
-		if (Input.mousePosition.x >= Screen.width * 0.65f && Input.mousePosition.x <= Screen.width * 0.85f && Input.mousePosition.y >= Screen.height * 0.35f && Input.mousePosition.y <= Screen.height * 0.45f) {
+		if (showHelpPopupStatus == false && Input.mousePosition.x >= Screen.width * 0.65f && Input.mousePosition.x <= Screen.width * 0.85f && Input.mousePosition.y >= Screen.height * 0.35f && Input.mousePosition.y <= Screen.height * 0.45f) {
 			if (Input.GetMouseButtonUp (0)) {
 				buttonClickSound.Play ();
 				buttonDiffIndex = 3;
@@ -1309,15 +1309,14 @@ public class logicscript : MonoBehaviour {
 		difficultyState = PlayerPrefs.GetInt ("DIFFTYPE");
 
 		if (difficultyState == 1) {
-			// Sampled from this frame's time, then used unchanged as a per-frame step throughout
-			// the game.
-			gametimerSpeed = Time.deltaTime * 0.05f;
+			// The share of the meter drained per second of play.
+			gametimerSpeed = 0.05f;
 		}
 		if (difficultyState == 2) {
-			gametimerSpeed = Time.deltaTime * 0.08f;
+			gametimerSpeed = 0.08f;
 		}
 		if (difficultyState == 3) {
-			gametimerSpeed = Time.deltaTime * 0.1f;
+			gametimerSpeed = 0.1f;
 		}
 
 

@@ -35,13 +35,13 @@ public class GameTests {
 		}
 	}
 
-	static int Shown() { return int.Parse(GUI.drawn.Single(d => d.name == "goalNumStytle" || d.name == "gameOverNumStyle").text); }
+	static long Shown() { return long.Parse(GUI.drawn.Single(d => d.name == "goalNumStytle" || d.name == "gameOverNumStyle").text); }
 
 	static int Target() { return int.Parse(Texts("goalScoreStyle").Single().Substring("Target : ".Length)); }
 
 	static List<(Rect rect, int value)> Tiles() { return GUI.drawn.Where(d => d.name == "numStyle").Select(d => (d.rect, int.Parse(d.text))).ToList(); }
 
-	static int Apply(string operation, int value, int tile) {
+	static long Apply(string operation, long value, int tile) {
 		switch (operation) {
 		case "plusIconStyle": return value + tile;
 		case "minusIconStyle": return value - tile;
@@ -53,7 +53,8 @@ public class GameTests {
 	// Taps a set of tiles that brings the shown value to the target, and returns the tiles left.
 	List<(Rect rect, int value)> Solve(string operation) {
 		List<(Rect rect, int value)> tiles = Tiles();
-		int start = Shown(), target = Target();
+		long start = Shown();
+		int target = Target();
 		for (int set = 1; set < 1 << tiles.Count; set++) {
 			List<(Rect rect, int value)> chosen = tiles.Where((tile, i) => (set >> i & 1) == 1).ToList();
 			if (chosen.Aggregate(start, (value, tile) => Apply(operation, value, tile.value)) == target) {
@@ -140,6 +141,7 @@ public class GameTests {
 		Assert.False(Drawn("", "plusIconStyle"));
 		Tap("OK", "playButtonStyle");
 		Assert.Empty(Texts("helpTextStyle"));
+		Assert.True(Drawn("", "timerOnTex"));
 		Assert.True(Drawn("", "plusIconStyle"));
 		Tap("", "backIconStyle");
 		host.Wait(2);
@@ -186,6 +188,15 @@ public class GameTests {
 			Assert.Contains("Score: 2", Texts("highscoresmallStyle"));
 			Home();
 		}
+		// Hard division past level 45: ten tiles up to 11, whose product outgrows an int.
+		ToOperationPage();
+		Tap("Hard", "diffTextStyle");
+		StartGame("divideIconStyle");
+		for (int level = 1; level <= 130; level++) {
+			Assert.Equal(Tiles().Aggregate(1L, (product, tile) => product * tile.value), Shown());
+			Solve("divideIconStyle");
+			host.Wait(1.6f);
+		}
 	}
 
 	[Fact]
@@ -193,7 +204,8 @@ public class GameTests {
 		Launch();
 		ToOperationPage();
 		StartGame("minusIconStyle");
-		int start = Shown(), target = Target();
+		long start = Shown();
+		int target = Target();
 		List<(Rect rect, int value)> tiles = Tiles();
 		(Rect rect, int value) wrong = tiles.First(t => start - t.value != target);
 		Tap(wrong.rect);
@@ -226,10 +238,14 @@ public class GameTests {
 		StartGame("plusIconStyle");
 		Solve("plusIconStyle");
 		host.Wait(2);
-		for (int frame = 0; Texts("gameOverTextStyle").Count == 0; frame++) {
-			Assert.True(frame < 30 * Host.FramesPerSecond);
+		// At half the frame rate in play, Easy's full meter still lasts 20 seconds.
+		Time.deltaTime = 2f / Host.FramesPerSecond;
+		float seconds = 0;
+		for (; Texts("gameOverTextStyle").Count == 0; seconds += Time.deltaTime) {
+			Assert.True(seconds < 21);
 			host.Frame();
 		}
+		Assert.True(seconds > 18);
 		Assert.Equal("Score: 2", Texts("gameOverTextStyle").Single());
 		Assert.Equal("High Score: 2", Texts("highScoreStyle").Single());
 		host.Wait(3.1f);
