@@ -75,7 +75,6 @@ public class logicscript : MonoBehaviour {
 
 	bool gameOverStatus = false;
 	float gameOverTimer = 0;
-	float gameOverDelayTimer;
 
 	float titleimgW = Screen.width * 1.5f, brainbuzzW = -Screen.width * 1.5f, mathW = Screen.width * 1.5f, scoreTextW = Screen.width * 1.5f, scoreBGW = -Screen.width * 2.0f, highscoreTextW = Screen.width * 1.75f;
 	float  playH = Screen.height * 1.3f;
