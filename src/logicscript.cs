@@ -153,23 +153,23 @@ public class logicscript : MonoBehaviour {
 		moveTilePos = new Vector3[10];
 
 
-		titleStyle.fontSize = Mathf.RoundToInt( (float)((Screen.width * 0.13f) / 0.7f));
-		subtitleStyle.fontSize = Mathf.RoundToInt( (float)((Screen.width * 0.13f) / 1f));
-		playButtonStyle.fontSize = Mathf.RoundToInt( (float)((Screen.width * 0.13f) / 1f));
+		titleStyle.fontSize = Mathf.RoundToInt(Screen.width * 0.13f / 0.7f);
+		subtitleStyle.fontSize = Mathf.RoundToInt(Screen.width * 0.13f / 1f);
+		playButtonStyle.fontSize = Mathf.RoundToInt(Screen.width * 0.13f / 1f);
 
-		goalScoreStyle.fontSize = Mathf.RoundToInt( (float)((Screen.width * 0.13f) / 0.9f));
+		goalScoreStyle.fontSize = Mathf.RoundToInt(Screen.width * 0.13f / 0.9f);
 
 		numStyle.fontSize = Mathf.RoundToInt(tileSize / 1.6f);
-		goalNumStytle.fontSize = Mathf.RoundToInt( (float)((Screen.width * 0.13f) / 1.2f));
+		goalNumStytle.fontSize = Mathf.RoundToInt(Screen.width * 0.13f / 1.2f);
 
 		gameOverNumStyle.fontSize = Mathf.RoundToInt(tileSize / 1.0f);
-		diffTextStyle.fontSize = Mathf.RoundToInt( (float)((Screen.width * 0.13f) / 1.8f));
+		diffTextStyle.fontSize = Mathf.RoundToInt(Screen.width * 0.13f / 1.8f);
 
 		gameOverTextStyle.fontSize = Mathf.RoundToInt(tileSize / 1.0f);
 		highScoreStyle.fontSize = Mathf.RoundToInt(tileSize/2.2f);
 		helpTextStyle.fontSize = Mathf.RoundToInt(tileSize/3.0f);
 		highscoresmallStyle.fontSize = Mathf.RoundToInt(tileSize/4.0f);
-		removeAdsStyle.fontSize = Mathf.RoundToInt( (float)((Screen.width * 0.13f) / 1.6f));
+		removeAdsStyle.fontSize = Mathf.RoundToInt(Screen.width * 0.13f / 1.6f);
 
 	}
 
@@ -765,11 +765,11 @@ public class logicscript : MonoBehaviour {
 		if (difficultyState == 1) {
 			// The exclusive upper bound makes this always 1 on Easy. Medium gives 1 or 2, and Hard
 			// gives 2 or 3.
-			numErrorTiles = (int)Random.Range (1, 2);
+			numErrorTiles = Random.Range (1, 2);
 		} else if (difficultyState == 2) {
-			numErrorTiles = (int)Random.Range (1, 3);
+			numErrorTiles = Random.Range (1, 3);
 		}else {
-			numErrorTiles = (int)Random.Range (2, 4);
+			numErrorTiles = Random.Range (2, 4);
 		}
 
 		if (selectionNum == 1) {
@@ -882,7 +882,7 @@ public class logicscript : MonoBehaviour {
 			currScore = _divScore;
 			originalCurrScore = currScore;
 
-			goalScore = spotTiles[ (int)Random.Range (0, levelNumTiles-numErrorTiles) ];
+			goalScore = spotTiles[ Random.Range (0, levelNumTiles-numErrorTiles) ];
 		}
 
 		// Cycles layouts 0 → 1 → 2 → 0.
