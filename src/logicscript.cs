@@ -104,11 +104,8 @@ public class logicscript : MonoBehaviour {
 
 		// A missing key reads as 0, so 0 means first launch. On first launch, Easy and the
 		// countdown are stored as defaults before they are read back below.
-		int firstTimeCheck = PlayerPrefs.GetInt("FIRSTTIMECHECK");
-
-		if (firstTimeCheck == 0) {
-			firstTimeCheck = 1;
-			PlayerPrefs.SetInt ("FIRSTTIMECHECK", firstTimeCheck);
+		if (PlayerPrefs.GetInt("FIRSTTIMECHECK") == 0) {
+			PlayerPrefs.SetInt ("FIRSTTIMECHECK", 1);
 			PlayerPrefs.SetInt ("DIFFTYPE", 1);
 			gameTimerStatus = true;
 			PlayerPrefs.SetInt ("GAMETIMERMODE", 1);
