@@ -8,7 +8,7 @@ using Xunit;
 // The engine stand-in keeps static state.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job played as a player plays it, through the host's frame loop, on a fresh PlayerPrefs file.
+// Each part of the game played as a player plays it, through the host's frame loop, on a fresh PlayerPrefs file.
 public class GameTests {
 	readonly string prefs = Path.GetTempFileName();
 	Host host;
