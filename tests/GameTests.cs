@@ -37,7 +37,7 @@ public class GameTests {
 
 	static long Shown() { return long.Parse(GUI.drawn.Single(d => d.name == "goalNumStytle" || d.name == "gameOverNumStyle").text); }
 
-	static int Target() { return int.Parse(Texts("goalScoreStyle").Single().Substring("Target : ".Length)); }
+	static long Target() { return long.Parse(Texts("goalScoreStyle").Single().Substring("Target : ".Length)); }
 
 	static List<(Rect rect, int value)> Tiles() { return GUI.drawn.Where(d => d.name == "numStyle").Select(d => (d.rect, int.Parse(d.text))).ToList(); }
 
@@ -53,8 +53,7 @@ public class GameTests {
 	// Taps a set of tiles that brings the shown value to the target, and returns the tiles left.
 	List<(Rect rect, int value)> Solve(string operation) {
 		List<(Rect rect, int value)> tiles = Tiles();
-		long start = Shown();
-		int target = Target();
+		long start = Shown(), target = Target();
 		for (int set = 1; set < 1 << tiles.Count; set++) {
 			List<(Rect rect, int value)> chosen = tiles.Where((tile, i) => (set >> i & 1) == 1).ToList();
 			if (chosen.Aggregate(start, (value, tile) => Apply(operation, value, tile.value)) == target) {
@@ -177,7 +176,7 @@ public class GameTests {
 		foreach (string operation in new[] { "plusIconStyle", "minusIconStyle", "multiplyIconStyle", "divideIconStyle" }) {
 			ToOperationPage();
 			StartGame(operation);
-			int target = Target();
+			long target = Target();
 			List<(Rect rect, int value)> left = Solve(operation);
 			host.Wait(0.5f);
 			Assert.Equal(target, Shown());
@@ -204,8 +203,7 @@ public class GameTests {
 		Launch();
 		ToOperationPage();
 		StartGame("minusIconStyle");
-		long start = Shown();
-		int target = Target();
+		long start = Shown(), target = Target();
 		List<(Rect rect, int value)> tiles = Tiles();
 		(Rect rect, int value) wrong = tiles.First(t => start - t.value != target);
 		Tap(wrong.rect);
