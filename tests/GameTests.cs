@@ -244,6 +244,7 @@ public class GameTests {
 			host.Frame();
 		}
 		Assert.True(seconds > 18);
+		Time.deltaTime = 1f / Host.FramesPerSecond;
 		Assert.Equal("Score: 2", Texts("gameOverTextStyle").Single());
 		Assert.Equal("High Score: 2", Texts("highScoreStyle").Single());
 		host.Wait(3.1f);
